@@ -15,7 +15,7 @@ namespace GarveVex.COM2HIDRestarter
                 var currentName =
                     Path.GetFileNameWithoutExtension(Process.GetCurrentProcess().MainModule?.FileName);
 
-                // Replace swaps every occurrence of this executable's name in the full path,
+                // Replace swaps this executable's name, then its file name alone goes in its own folder, no
                 // folder names included, to reach the target beside it.
                 var fileName =
                  Process
@@ -23,11 +23,10 @@ namespace GarveVex.COM2HIDRestarter
                     .MainModule?
                     .FileName
                     .Replace(currentName, targetAppName);
+                fileName = Path.Combine(AppContext.BaseDirectory, Path.GetFileName(fileName));
 
-                // Only the first process with that exact name is stopped.
-                var process = Process.GetProcesses().FirstOrDefault(p => p.ProcessName == targetAppName);
-
-                if (process != null)
+                // Every process with that exact name is stopped.
+                foreach (var process in Process.GetProcesses().Where(p => p.ProcessName == targetAppName))
                 {
                     process.Kill();
                     // Waiting for exit keeps the new instance from starting alongside the old one.
