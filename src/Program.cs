@@ -33,6 +33,8 @@ namespace GarveVex.COM2HIDRestarter
                     process.WaitForExit();
                 }
 
+                // An argument with a space is quoted, so it reaches the app whole.
+                args = args.Select(a => a.Contains(' ') ? "\"" + a + "\"" : a).ToArray();
                 var app = new Process {StartInfo = {FileName = fileName, Arguments =  string.Join(" ", args)}};
 
                 app.Start();
